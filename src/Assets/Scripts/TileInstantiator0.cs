@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class TileInstantiator0 : MonoBehaviour
+{
+    [Header("Instantiating stuff")]
+     [SerializeField] GameObject prefabInstance;
+    [SerializeField] GameObject prefabInstance1;
+    [SerializeField] float tilesToInstantiate = 2f;
+
+    public void InstantiateTiles(Vector3 position1, Vector3 position2) 
+    {
+        Instantiate(prefabInstance,position1, Quaternion.identity);
+        Instantiate(prefabInstance1,position2, Quaternion.identity);
+    }
+}
