@@ -27,7 +27,7 @@ public class RayCasting1 : MonoBehaviour
         if (collision.gameObject.CompareTag("number3")) 
         {
             Debug.Log("number 3rd tile  has collided with number 4th tile. Make sure to update the perfect square score accordingly");
-            firsttogo.gameObject.SetActive(false);
+            secondPerfectSquare.gameObject.SetActive(false);
             scoringScript.ScoreUpdate();
             
             
