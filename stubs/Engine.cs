@@ -46,9 +46,10 @@ namespace UnityEngine
         {
             frame++;
             Time.deltaTime = seconds * Time.timeScale;
-            foreach (MonoBehaviour b in Behaviours())
+            List<MonoBehaviour> behaviours = Active<MonoBehaviour>();
+            foreach (MonoBehaviour b in behaviours)
                 if (!b.started && Live(b)) { b.started = true; Send(b, "Start"); }
-            foreach (MonoBehaviour b in Behaviours())
+            foreach (MonoBehaviour b in behaviours)
                 if (Live(b)) Send(b, "Update");
             foreach (Routine r in routines.ToArray())
             {
@@ -75,9 +76,10 @@ namespace UnityEngine
 
         static bool Live(Component c) { return c.gameObject.activeSelf && objects.Contains(c.gameObject); }
 
-        static List<MonoBehaviour> Behaviours()
+        // the components of type T on the active objects of the scene
+        internal static List<T> Active<T>()
         {
-            return objects.Where(g => g.activeSelf).SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
+            return objects.Where(g => g.activeSelf).SelectMany(g => g.components).OfType<T>().ToList();
         }
 
         static void Send(MonoBehaviour b, string message, params object[] args)
@@ -85,15 +87,10 @@ namespace UnityEngine
             b.GetType().GetMethod(message, Any)?.Invoke(b, BindingFlags.DoNotWrapExceptions, null, args, null);
         }
 
-        internal static List<Rigidbody2D> Tiles()
-        {
-            return objects.Where(g => g.activeSelf).Select(g => g.GetComponent<Rigidbody2D>()).Where(b => b != null).ToList();
-        }
-
         // tiles are 1x1 boxes; a pair that comes to overlap gets OnCollisionEnter2D once each
         static void Contacts()
         {
-            List<Rigidbody2D> tiles = Tiles();
+            List<Rigidbody2D> tiles = Active<Rigidbody2D>();
             HashSet<(GameObject, GameObject)> now = new HashSet<(GameObject, GameObject)>();
             for (int i = 0; i < tiles.Count; i++)
                 for (int j = i + 1; j < tiles.Count; j++)
@@ -122,7 +119,7 @@ namespace UnityEngine
         {
             RaycastHit2D hit = new RaycastHit2D();
             float best = distance;
-            foreach (Rigidbody2D body in Engine.Tiles())
+            foreach (Rigidbody2D body in Engine.Active<Rigidbody2D>())
             {
                 if ((layerMask & (1 << body.gameObject.layer)) == 0) continue;
                 Vector3 p = body.transform.position;

@@ -10,7 +10,7 @@ namespace UnityEngine
     {
         public static T FindObjectOfType<T>() where T : Object
         {
-            return Engine.objects.Where(g => g.activeSelf).SelectMany(g => g.components).OfType<T>().FirstOrDefault();
+            return Engine.Active<T>().FirstOrDefault();
         }
 
         public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
