@@ -50,7 +50,7 @@ namespace UnityEngine
             foreach (MonoBehaviour b in behaviours)
                 if (!b.started && Live(b)) { b.started = true; Send(b, "Start"); }
             foreach (MonoBehaviour b in behaviours)
-                if (Live(b)) Send(b, "Update");
+                if (Live(b) && b.enabled) Send(b, "Update");
             foreach (Routine r in routines.ToArray())
             {
                 if (r.born == frame) continue;

@@ -77,6 +77,7 @@ namespace UnityEngine
     public class MonoBehaviour : Component
     {
         internal bool started;
+        public bool enabled = true;
         public void StartCoroutine(IEnumerator routine) { Engine.StartCoroutine(this, routine); }
     }
 

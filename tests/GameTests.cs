@@ -47,7 +47,7 @@ public class GameTests
     }
 
     [Fact]
-    public void MovesCounterCountsAndLogsTheLossAt120()
+    public void MovesCounterCountsAndStopsTheTileAtTheLossAt120()
     {
         Game.Do("ChangeScene");
         Assert.Equal("Moves made : 0", Text("MovesText"));
@@ -57,6 +57,8 @@ public class GameTests
         for (int i = 0; i < 119; i++) Game.Do(i % 2 == 0 ? "a" : "d");
         Assert.Equal("Moves made : 120", Text("MovesText"));
         Assert.Contains("max moves have been reached", log.ToString());
+        Game.Do("d");
+        Assert.Equal("Moves made : 120", Text("MovesText"));
     }
 
     [Fact]

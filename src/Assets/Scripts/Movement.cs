@@ -26,6 +26,7 @@ public class Movement : MonoBehaviour
         if (movesCount == 120) 
         {
             movesCount = 120;
+            movesbyGridscript.enabled = false;
            
             Debug.Log("max moves have been reached by player , please starts again bc you have lost");
         }
