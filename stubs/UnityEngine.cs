@@ -13,6 +13,11 @@ namespace UnityEngine
             return Engine.Active<T>().FirstOrDefault();
         }
 
+        public static T[] FindObjectsOfType<T>() where T : Object
+        {
+            return Engine.Active<T>().ToArray();
+        }
+
         public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
         {
             GameObject copy = new GameObject(original.name + "(Clone)") { tag = original.tag, layer = original.layer };

@@ -59,6 +59,7 @@ public class GameTests
         Assert.Contains("max moves have been reached", log.ToString());
         Game.Do("d");
         Assert.Equal("Moves made : 120", Text("MovesText"));
+        Assert.Equal(-5f, Game.Find("RayC04").transform.position.x);
     }
 
     [Fact]
@@ -166,6 +167,10 @@ public class GameTests
         Keys("d   ");
         Assert.Equal(-5f, Game.Find("Tile").transform.position.x);
         Assert.True(Shown("Hint"));
+        Game.Do("BacktoHomeScreen");
+        Game.Do("ChangeScene");
+        Game.Do("d");
+        Assert.Equal(-4f, Game.Find("Tile").transform.position.x);
     }
 
     [Fact]

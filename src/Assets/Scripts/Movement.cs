@@ -26,7 +26,8 @@ public class Movement : MonoBehaviour
         if (movesCount == 120) 
         {
             movesCount = 120;
-            movesbyGridscript.enabled = false;
+            foreach (GridMovement grid in FindObjectsOfType<GridMovement>())
+                grid.enabled = false;
            
             Debug.Log("max moves have been reached by player , please starts again bc you have lost");
         }

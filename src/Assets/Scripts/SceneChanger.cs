@@ -4,6 +4,10 @@ using UnityEngine.SceneManagement;
 public class SceneChanger : MonoBehaviour
 {
   public int sceneId;
+    private void Start()
+    {
+        Time.timeScale = 1f;
+    }
     public void RulesScene() 
     {
        SceneManager.LoadScene(1);
