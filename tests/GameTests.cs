@@ -14,7 +14,6 @@ public class GameTests
 
     public GameTests()
     {
-        Time.timeScale = 1f;
         Console.SetOut(log);
         Game.Begin();
     }
