@@ -43,7 +43,6 @@ namespace UnityEngine
             Engine.objects.Add(this);
         }
 
-        public GameObject gameObject => this;
         public void SetActive(bool value) { activeSelf = value; }
         public bool CompareTag(string value) { return tag == value; }
         public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }

@@ -26,7 +26,7 @@ public class RayC04 : MonoBehaviour
         {
             Debug.Log("number 1 tile  has collided with number 2nd tile. make sure to update the perfect square score accordingly");
 
-            thirdPerfectSquare.gameObject.SetActive(false);
+            thirdPerfectSquare.SetActive(false);
            
         
            scoringScript.ScoreUpdate();

@@ -26,7 +26,7 @@ public class RayC05 : MonoBehaviour
         {
             Debug.Log("number 1 tile  has collided with number 2nd tile. make sure to update the perfect square score accordingly");
 
-            fourthPerfectSquare.gameObject.SetActive(false);
+            fourthPerfectSquare.SetActive(false);
            scoringScript.ScoreUpdate();
            scoringScript.StartCoroutine(scoringScript.DisableEffects());
 

@@ -27,7 +27,7 @@ public class RayC07 : MonoBehaviour
         {
             Debug.Log("number 1 tile  has collided with number 2nd tile. make sure to update the perfect square score accordingly");
 
-            fifthPerfectSquare.gameObject.SetActive(false);
+            fifthPerfectSquare.SetActive(false);
            scoringScript.ScoreUpdate();
            scoringScript.StartCoroutine(scoringScript.DisableEffects());
            

@@ -27,7 +27,7 @@ public class RayCasting1 : MonoBehaviour
         if (collision.gameObject.CompareTag("number3")) 
         {
             Debug.Log("number 3rd tile  has collided with number 4th tile. Make sure to update the perfect square score accordingly");
-            secondPerfectSquare.gameObject.SetActive(false);
+            secondPerfectSquare.SetActive(false);
             scoringScript.ScoreUpdate();
             
             
@@ -41,7 +41,7 @@ public class RayCasting1 : MonoBehaviour
                 tileInstantiator1.InstantiateTiles(new Vector3(3.24f, 3.05f, 0), new Vector3(-4.30f, -3.67f, 0),  new Vector3(3.23f, -1.94f, 0) );
                 Debug.Log("instantiation 3  successful, you should see two new tiles spawn in");
             }
-            firsttogo.gameObject.SetActive(false);
+            firsttogo.SetActive(false);
         }
     }
 

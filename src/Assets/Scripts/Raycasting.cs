@@ -29,7 +29,7 @@ public class Raycasting : MonoBehaviour
         {
             Debug.Log("number 1 tile  has collided with number 2nd tile. make sure to update the perfect square score accordingly");
 
-            firstPerfectSquare.gameObject.SetActive(false);
+            firstPerfectSquare.SetActive(false);
             scoringScript.ScoreUpdate();
             scoringScript.StartCoroutine(scoringScript.DisableEffects());
             
@@ -39,7 +39,7 @@ public class Raycasting : MonoBehaviour
             if (tileInstantiator != null)
             {
                 tileInstantiator.InstantiateTiles(new Vector3(-2.42f, 3.04f, 0f), new Vector3(1.3f, -1.97f, 0f));
-                firsttogo.gameObject.SetActive(false);
+                firsttogo.SetActive(false);
                 Debug.Log("instantiation 1 successful, you should see two new tiles spawn in");
                
             }

@@ -29,7 +29,7 @@ public class RiskyMoves : MonoBehaviour
 
             scoringScript.PunishmentUpdate();
             scoringScript.StartCoroutine(scoringScript.DisableRiskyIndicator());
-            gottagobuddy.gameObject.SetActive(false);
+            gottagobuddy.SetActive(false);
 
         }
 

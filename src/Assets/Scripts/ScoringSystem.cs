@@ -28,7 +28,7 @@ public class ScoringSystem : MonoBehaviour
             PerfectSquareScore = 12;
             Debug.Log("Congratulations , you've won!!:)");
 
-            winIndicator.gameObject.SetActive(true);
+            winIndicator.SetActive(true);
         }
         
     }
@@ -45,29 +45,29 @@ public class ScoringSystem : MonoBehaviour
 
     public  IEnumerator DisableEffects() 
     {  
-        starsText.gameObject.SetActive(true);
+        starsText.SetActive(true);
         float delay = 3f;
        
         yield return new WaitForSeconds(delay);
-        starsText.gameObject.SetActive(false);
+        starsText.SetActive(false);
     }
 
 
     public IEnumerator DisableImage() 
     {  
-        starsText.gameObject.SetActive(true);
+        starsText.SetActive(true);
         float delay = 3f;
        
         yield return new WaitForSeconds(delay);
-        starsText.gameObject.SetActive(false);
+        starsText.SetActive(false);
     }
 
     public IEnumerator DisableRiskyIndicator() 
     {  
-        punishmentIndicator.gameObject.SetActive(true);
+        punishmentIndicator.SetActive(true);
         float delay = 3.4f;
        
         yield return new WaitForSeconds(delay);
-        punishmentIndicator.gameObject.SetActive(false);
+        punishmentIndicator.SetActive(false);
     }
 }
