@@ -25,7 +25,6 @@ public class Movement : MonoBehaviour
         UpdateMovesText();
         if (movesCount == 120) 
         {
-            movesCount = 120;
             foreach (GridMovement grid in FindObjectsOfType<GridMovement>())
                 grid.enabled = false;
            

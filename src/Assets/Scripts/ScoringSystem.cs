@@ -25,7 +25,6 @@ public class ScoringSystem : MonoBehaviour
         Debug.Log("a perfect square number has been created and thus the score has updated accordingly");
        if (PerfectSquareScore == 12) 
         {
-            PerfectSquareScore = 12;
             Debug.Log("Congratulations , you've won!!:)");
 
             winIndicator.SetActive(true);
